@@ -15,7 +15,7 @@ public static class Sahne
 {
     public static GM gm;
     public static Joystick joystick;
-    public static GameObject gokYuzu;
+    public static GameObject gokYuzu, zemin;
     public static bool cikisIstendi;
 
     static readonly string[] butonlar = { "MenuEkraniAc", "Reset", "OyunuSifirla", "DilDegistir", "GoogleSkorGoster", "Cikis" };
@@ -96,12 +96,14 @@ public static class Sahne
         Cocuk(gm.joystick, "topuz", typeof(RectTransform), typeof(Image));
         joystick = gm.joystick.AddComponent<Joystick>();
         joystick.textMeshAtilanTopSayisi = gm.textMeshAtilanTopSayisi;
-        joystick.topPrefab = new GameObject("Top", typeof(Rigidbody)) { tag = "Top" };
+        joystick.topPrefab = new GameObject("Top", typeof(Rigidbody), typeof(Top)) { tag = "Top" };
         Engine.KeepAsPrefab(joystick.topPrefab);
         joystick.atici = new GameObject("atici").transform;
         joystick.atici.position = new Vector3(0, -1);
         Cocuk(joystick.atici.gameObject, "nisan", typeof(Renderer)).transform.position = joystick.atici.position;
         joystick.geciciTop = new GameObject("geciciTop").transform;
+        zemin = new GameObject("zemin") { tag = "Zemin" };
+        zemin.transform.position = new Vector3(0, -2);
 
         gokYuzu = new GameObject("gokYuzu", typeof(Renderer), typeof(GokYuzu));
         gokYuzu.transform.position = new Vector3(0, 4, 10);
@@ -123,7 +125,10 @@ public static class Sahne
         return nesne;
     }
 
-    /// <summary>One typed command: a touch on the joystick, engine steps, or a button click.</summary>
+    /// <summary>
+    /// One typed command: a touch on the joystick, engine steps, a button click, or the balls in
+    /// flight landing on the floor (the physics engine's part).
+    /// </summary>
     public static void Komut(string satir)
     {
         string[] p = satir.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -136,6 +141,8 @@ public static class Sahne
         if (ad == "down" && sayili) { if (dokunabilir) joystick.OnPointerDown(dokunus); }
         else if (ad == "drag" && sayili) { if (dokunabilir) joystick.OnDrag(dokunus); }
         else if (ad == "up" && p.Length == 1) { if (dokunabilir) joystick.OnPointerUp(dokunus); }
+        else if (ad == "land" && p.Length == 1)
+            foreach (GameObject top in GameObject.FindGameObjectsWithTag("Top")) top.SendMessage("OnCollisionEnter", new Collision(zemin));
         else if (ad == "step" && sayili) for (int i = 0; i < x; i++) Engine.Step();
         else if (ad == "click" && p.Length == 2 && butonlar.Contains(p[1])) typeof(GM).GetMethod(p[1]).Invoke(gm, null);
         else if (ad == "click") Console.WriteLine("no such button: " + string.Join(" ", p.Skip(1)));

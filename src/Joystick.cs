@@ -29,6 +29,8 @@ public class Joystick : MonoBehaviour,IDragHandler, IPointerUpHandler, IPointerD
 
     float nextFire = 1f;
     float fireRate = 0.02f;
+    // Set when a volley ends; the round ends once its balls are gone.
+    bool turBitiyor = false;
     private void Start()
   {
     imgBg = GetComponent<Image>();
@@ -109,6 +111,16 @@ public class Joystick : MonoBehaviour,IDragHandler, IPointerUpHandler, IPointerD
   }
     void FixedUpdate()
     {
+        // The round ends once: one ball more for the next volley, and the board moves down.
+        if (turBitiyor && GameObject.FindGameObjectsWithTag("Top").Length == 0 && GameObject.FindGameObjectsWithTag("Top2").Length == 0 && GameObject.FindGameObjectsWithTag("Top3").Length == 0)
+        {
+            turBitiyor = false;
+            PlayerPrefs.SetInt("Skor", PlayerPrefs.GetInt("Skor") + 1);
+            textMeshAtilanTopSayisi.text = "x" + (PlayerPrefs.GetInt("Skor") + 1);
+            textMeshAtilanTopSayisi.gameObject.SetActive(true);
+            atici.gameObject.SetActive(true);
+            GM.instance.OyunuIlerlet();
+        }
         // Spacing is 0.02 s but checked per physics step. At most one ball leaves per step, none
         // during the first second.
         if (atisSerbest == true && Time.time > nextFire)
@@ -144,5 +156,6 @@ public class Joystick : MonoBehaviour,IDragHandler, IPointerUpHandler, IPointerD
         geciciTop.transform.gameObject.SetActive(false);
         atisSerbest = false;
         atilanSayisi = 0;
+        turBitiyor = true;
     }
 }

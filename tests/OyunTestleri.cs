@@ -233,6 +233,22 @@ public class OyunTestleri
     }
 
     [Fact]
+    public void ToplarInincaTurBitipTahtaIlerler()
+    {
+        Sahne.Baslat();
+        string[] once = Tahta();
+        Komutlar("down 300", "up", "step 60", "land", "step 2");
+        Assert.Equal(1, PlayerPrefs.GetInt("Skor"));
+        Assert.Equal(once[0][4..], Tahta()[1][4..]);
+        Assert.All(Priketler(1), p => Assert.Equal("2", p.transform.GetChild(0).GetComponent<TextMesh>().text));
+        Assert.Equal("SKOR : 1", gm.skorText.text);
+        Assert.Equal("x2", gm.textMeshAtilanTopSayisi.text);
+        Assert.True(gm.textMeshAtilanTopSayisi.gameObject.activeSelf && Sahne.joystick.atici.gameObject.activeSelf);
+        Sahne.Komut("drag 450");
+        Assert.Equal(0.5f, Sahne.joystick.X, 3);
+    }
+
+    [Fact]
     public void GokYuzuKayar()
     {
         Sahne.Baslat();

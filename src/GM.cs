@@ -283,7 +283,8 @@ public class GM : MonoBehaviour
         levelText.text = dil.kelimeler[0] + " : " + PlayerPrefs.GetInt("Level");
         GameObject tag = GameObject.FindGameObjectWithTag("stn8");
 
-        // Runs once per cell. The GameOver flag is left as whichever branch the last cell took.
+        // Stops at the first active Priket, so the game-over steps run once and GameOver stays 0.
+        // With none, every cell sets GameOver to 1.
         for (int i = 0; i < priketSatirSayi; i++)
         {
             if (tag.transform.GetChild(i).gameObject.tag == "Priket" && tag.transform.GetChild(i).gameObject.activeSelf == true)
@@ -299,6 +300,7 @@ public class GM : MonoBehaviour
                 // The 2 s delay lets the blocks fall under their new Rigidbodies before the screen
                 // opens.
                 Invoke("GameOverEkraniAc", 2f);
+                break;
             }
             else
             {

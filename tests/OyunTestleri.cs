@@ -120,6 +120,18 @@ public class OyunTestleri
     }
 
     [Fact]
+    public void StnSekizinIlkHucresindekiPriketGameOverSifirBirakir()
+    {
+        Sahne.Baslat();
+        PriketKoy(7, 0);
+        gm.OyunuIlerlet();
+        Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+        Sahne.Komut("step 100");
+        Assert.True(gm.gameOverEkrani.activeSelf);
+        Assert.Equal(1, GameObject.FindWithTag("SesGameOver").GetComponent<AudioSource>().playCount);
+    }
+
+    [Fact]
     public void KayitliTahtaGameOverBirleYuklenir()
     {
         Sahne.Baslat();

@@ -174,8 +174,8 @@ public static class Sahne
 
         Transform atici = joystick.atici;
         s.Append(gm.joystick.activeSelf ? "joystick X=" + Sayi(joystick.X) : "joystick kapali");
-        s.Append(" atici=" + (atici.gameObject.activeSelf ? "(" + Sayi(atici.up.x) + "," + Sayi(atici.up.y) + ")" : "gizli"));
-        s.Append(" geciciTop=" + (joystick.geciciTop.gameObject.activeSelf ? "(" + Sayi(joystick.geciciTop.position.x) + "," + Sayi(joystick.geciciTop.position.y) + ")" : "gizli"));
+        s.Append(" atici=" + (atici.gameObject.activeSelf ? Nokta(atici.up) : "gizli"));
+        s.Append(" geciciTop=" + (joystick.geciciTop.gameObject.activeSelf ? Nokta(joystick.geciciTop.position) : "gizli"));
         s.Append(" toplar=" + GameObject.FindGameObjectsWithTag("Top").Length);
         s.Append(" gokyuzu=" + gokYuzu.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x.ToString("0.######", CultureInfo.InvariantCulture));
         return s.ToString();
@@ -187,4 +187,6 @@ public static class Sahne
     static string Yazilar(IEnumerable<Text> yazilar) => string.Join(" | ", yazilar.Select(y => y.text.Replace("\n", " ")));
 
     static string Sayi(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
+
+    static string Nokta(Vector3 v) => "(" + Sayi(v.x) + "," + Sayi(v.y) + ")";
 }

@@ -86,9 +86,9 @@ namespace UnityEngine
         {
             hitInfo = default;
             float nearest = float.MaxValue;
+            float[] from = { ray.origin.x, ray.origin.y, ray.origin.z }, dir = { ray.direction.x, ray.direction.y, ray.direction.z };
             foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy && o.GetComponent<Renderer>() != null))
             {
-                float[] from = { ray.origin.x, ray.origin.y, ray.origin.z }, dir = { ray.direction.x, ray.direction.y, ray.direction.z };
                 float[] center = { o.transform.position.x, o.transform.position.y, o.transform.position.z };
                 float enter = float.MinValue, exit = float.MaxValue;
                 for (int i = 0; i < 3; i++)

@@ -136,7 +136,7 @@ public class GM : MonoBehaviour
         GameObject tag2 = GameObject.FindWithTag("stn2");
         for (int y = 0;y < priketSatirSayi;y++)
         {
-            if(tag2.transform.GetChild(y).gameObject.tag == "Tas")
+            if(tag2.transform.GetChild(y).gameObject.tag == "Tas" && tag2.transform.GetChild(y).gameObject.activeSelf == true)
             {
                 priketDiger++;
             }

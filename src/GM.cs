@@ -123,37 +123,37 @@ public class GM : MonoBehaviour
     /// </summary>
     void YeniPriketYukle(int skor)
     {
-        GameObject tag = GameObject.FindWithTag("stn1");
-        int x = 0;
-        int priketDiger = 0;
+        GameObject satir = GameObject.FindWithTag("stn1");
+        int priketSayisi = 0;
+        int alttakiTasSayisi = 0;
         int priketTas = 0;
         int priketYatay = 0;
-        int topTasYatay = 0;
+        int topKucultYatay = 0;
         int topKazanYatay = 0;
         int topKotuYatay = 0;
 
         // If the row below already holds a Tas, this row gets none, so two Tas never sit stacked.
-        GameObject tag2 = GameObject.FindWithTag("stn2");
+        GameObject altSatir = GameObject.FindWithTag("stn2");
         for (int y = 0;y < priketSatirSayi;y++)
         {
-            if(tag2.transform.GetChild(y).gameObject.tag == "Tas" && tag2.transform.GetChild(y).gameObject.activeSelf == true)
+            if(altSatir.transform.GetChild(y).gameObject.tag == "Tas" && altSatir.transform.GetChild(y).gameObject.activeSelf == true)
             {
-                priketDiger++;
+                alttakiTasSayisi++;
             }
         }
 
         for (int i = 0; i < priketSatirSayi; i++)
         {
-            tag.transform.GetChild(i).gameObject.SetActive(false);
+            satir.transform.GetChild(i).gameObject.SetActive(false);
 
             // Each cell has an even chance of becoming a Priket, at most 4 per row.
-            if (UnityEngine.Random.Range(0, 2) == 1 && x < 4)
+            if (UnityEngine.Random.Range(0, 2) == 1 && priketSayisi < 4)
             {
-                tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[0];
-                tag.transform.GetChild(i).gameObject.tag = "Priket";
-                tag.transform.GetChild(i).gameObject.SetActive(true);
-                tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = "" + (skor+1);
-                x++;
+                satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[0];
+                satir.transform.GetChild(i).gameObject.tag = "Priket";
+                satir.transform.GetChild(i).gameObject.SetActive(true);
+                satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = "" + (skor+1);
+                priketSayisi++;
             }
             else
             {
@@ -161,60 +161,60 @@ public class GM : MonoBehaviour
                 // each at most once per row. Any other value leaves the cell hidden.
                 int topTespit = UnityEngine.Random.Range(0, 31);
 
-                if (topTespit <= 3 && priketTas < 1 &&priketDiger == 0)
+                if (topTespit <= 3 && priketTas < 1 &&alttakiTasSayisi == 0)
                 {
-                    tag.transform.GetChild(i).gameObject.tag = "Tas";
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[1];
-                    tag.transform.GetChild(i).gameObject.SetActive(true);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    satir.transform.GetChild(i).gameObject.tag = "Tas";
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[1];
+                    satir.transform.GetChild(i).gameObject.SetActive(true);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
                     priketTas++;
                 }
                 else if(topTespit == 21 && priketYatay < 1)
                 {
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[2];
-                    tag.transform.GetChild(i).gameObject.tag = "Satir";
-                    tag.transform.GetChild(i).gameObject.SetActive(true);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[2];
+                    satir.transform.GetChild(i).gameObject.tag = "Satir";
+                    satir.transform.GetChild(i).gameObject.SetActive(true);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
                     priketYatay++;
                 }
-                else if (topTespit == 25 && topTasYatay < 1)
+                else if (topTespit == 25 && topKucultYatay < 1)
                 {
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[5];
-                    tag.transform.GetChild(i).gameObject.tag = "TopKucult";
-                    tag.transform.GetChild(i).gameObject.SetActive(true);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
-                    topTasYatay++;
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[5];
+                    satir.transform.GetChild(i).gameObject.tag = "TopKucult";
+                    satir.transform.GetChild(i).gameObject.SetActive(true);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    topKucultYatay++;
                 }
                 else if(topTespit == 27 && topKazanYatay < 1)
                 {
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[6];
-                    tag.transform.GetChild(i).gameObject.tag = "TopKazan";
-                    tag.transform.GetChild(i).gameObject.SetActive(true);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[6];
+                    satir.transform.GetChild(i).gameObject.tag = "TopKazan";
+                    satir.transform.GetChild(i).gameObject.SetActive(true);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
                     topKazanYatay++;
                 }
                 else if (topTespit == 29 && topKotuYatay < 1)
                 {
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[7];
-                    tag.transform.GetChild(i).gameObject.tag = "TopKotu";
-                    tag.transform.GetChild(i).gameObject.SetActive(true);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[7];
+                    satir.transform.GetChild(i).gameObject.tag = "TopKotu";
+                    satir.transform.GetChild(i).gameObject.SetActive(true);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
                     topKotuYatay++;
                 }
                 else
                 {
                     // A hidden cell keeps its previous tag. Checks elsewhere also test activeSelf
                     // so leftover tags are ignored.
-                    tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[0];
-                    tag.transform.GetChild(i).gameObject.SetActive(false);
-                    tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                    satir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = materials[0];
+                    satir.transform.GetChild(i).gameObject.SetActive(false);
+                    satir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
                 }
             }                      
         }
 
         // A row needs at least 3 Priket. Otherwise the whole row is redrawn with fresh counters,
         // and only the accepted row is saved.
-        if (x < 3)
+        if (priketSayisi < 3)
         {
             YeniPriketYukle(skor);
         }
@@ -229,16 +229,16 @@ public class GM : MonoBehaviour
     /// </summary>
     public void priketleriKaydir(string aranacakPriketler,string yuklenecekPriketler)
     {
-        GameObject tag = GameObject.FindGameObjectWithTag(aranacakPriketler);
-        GameObject tag2 = GameObject.FindGameObjectWithTag(yuklenecekPriketler);
+        GameObject aranacakSatir = GameObject.FindGameObjectWithTag(aranacakPriketler);
+        GameObject yuklenecekSatir = GameObject.FindGameObjectWithTag(yuklenecekPriketler);
 
         for (int i = 0; i < priketSatirSayi; i++)
         {
-            tag2.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = tag.transform.GetChild(i).gameObject.GetComponent<Renderer>().material;
-            tag2.transform.GetChild(i).gameObject.tag = tag.transform.GetChild(i).gameObject.tag;
-            tag2.transform.GetChild(i).gameObject.SetActive(tag.transform.GetChild(i).gameObject.activeSelf);
-            tag2.transform.GetChild(i).GetChild(0).gameObject.SetActive(tag.transform.GetChild(i).GetChild(0).gameObject.activeSelf);
-            tag2.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = tag.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text;
+            yuklenecekSatir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material = aranacakSatir.transform.GetChild(i).gameObject.GetComponent<Renderer>().material;
+            yuklenecekSatir.transform.GetChild(i).gameObject.tag = aranacakSatir.transform.GetChild(i).gameObject.tag;
+            yuklenecekSatir.transform.GetChild(i).gameObject.SetActive(aranacakSatir.transform.GetChild(i).gameObject.activeSelf);
+            yuklenecekSatir.transform.GetChild(i).GetChild(0).gameObject.SetActive(aranacakSatir.transform.GetChild(i).GetChild(0).gameObject.activeSelf);
+            yuklenecekSatir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text = aranacakSatir.transform.GetChild(i).GetChild(0).GetComponent<TextMesh>().text;
         }
     }
     /// <summary>
@@ -247,12 +247,12 @@ public class GM : MonoBehaviour
     /// </summary>
     public void UyariAc()
     {
-        GameObject tag = GameObject.FindGameObjectWithTag("stn7");
+        GameObject satir = GameObject.FindGameObjectWithTag("stn7");
         int oyunBitisSayisi = 0;
 
         for (int i = 0; i < priketSatirSayi; i++)
         {
-            if (tag.transform.GetChild(i).gameObject.tag == "Priket" && tag.transform.GetChild(i).gameObject.activeSelf == true)
+            if (satir.transform.GetChild(i).gameObject.tag == "Priket" && satir.transform.GetChild(i).gameObject.activeSelf == true)
             {
                 oyunBitisSayisi++;
             }
@@ -281,16 +281,16 @@ public class GM : MonoBehaviour
         // Integer division, so Skor 257 gives Level 2. A restart therefore begins at 200.
         PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Skor") / 100);
         levelText.text = dil.kelimeler[0] + " : " + PlayerPrefs.GetInt("Level");
-        GameObject tag = GameObject.FindGameObjectWithTag("stn8");
+        GameObject satir = GameObject.FindGameObjectWithTag("stn8");
 
         // Stops at the first active Priket, so the game-over steps run once and GameOver stays 0.
         // With none, every cell sets GameOver to 1.
         for (int i = 0; i < priketSatirSayi; i++)
         {
-            if (tag.transform.GetChild(i).gameObject.tag == "Priket" && tag.transform.GetChild(i).gameObject.activeSelf == true)
+            if (satir.transform.GetChild(i).gameObject.tag == "Priket" && satir.transform.GetChild(i).gameObject.activeSelf == true)
             {
 
-                EkleRigiBody();
+                EkleRigidbody();
                 
                 PlayerPrefs.SetInt("GameOver", 0);
                 joystick.SetActive(false);
@@ -333,20 +333,20 @@ public class GM : MonoBehaviour
     /// <summary>
     /// Covers stn1..stn8 with 7 cells each, fixed here without reading priketSatirSayi.
     /// </summary>
-    void EkleRigiBody()
+    void EkleRigidbody()
     {
         for (int i = 0; i < 8; i++)
         {            
-            GameObject tag = GameObject.FindGameObjectWithTag("stn" + (i+1));
+            GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
 
             for (int j = 0; j < 7; j++)
             {
                 // A missing component compares as false through UnityEngine.Object's bool
                 // conversion.
-                if (tag.transform.GetChild(j).gameObject.GetComponent<Rigidbody>() == false)
+                if (satir.transform.GetChild(j).gameObject.GetComponent<Rigidbody>() == false)
                 {
-                    tag.transform.GetChild(j).gameObject.AddComponent<Rigidbody>();
-                    tag.transform.GetChild(j).gameObject.GetComponent<Rigidbody>().mass = 10;
+                    satir.transform.GetChild(j).gameObject.AddComponent<Rigidbody>();
+                    satir.transform.GetChild(j).gameObject.GetComponent<Rigidbody>().mass = 10;
                 }
             }
 
@@ -436,18 +436,18 @@ public class GM : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            GameObject tag = GameObject.FindGameObjectWithTag("stn" + (i+1));
+            GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
             for (int j = 0; j < 7; j++)
             {
                 string kayitTag = "KayitTag" + i + j;
-                string tags = tag.transform.GetChild(j).gameObject.tag;
+                string tags = satir.transform.GetChild(j).gameObject.tag;
 
-                tag.transform.GetChild(j).gameObject.tag = tags;
+                satir.transform.GetChild(j).gameObject.tag = tags;
 
                 PlayerPrefs.SetString(kayitTag, tags);
                 // Stored as "True" or "False" and read back with bool.Parse in OyunYukle.
-                PlayerPrefs.SetString("KayitAktif" + i + j, tag.transform.GetChild(j).gameObject.activeSelf.ToString());
-                PlayerPrefs.SetString("KayitPrikettekiSayi" + i + j, tag.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text);
+                PlayerPrefs.SetString("KayitAktif" + i + j, satir.transform.GetChild(j).gameObject.activeSelf.ToString());
+                PlayerPrefs.SetString("KayitPrikettekiSayi" + i + j, satir.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text);
             }
         }
     }
@@ -456,56 +456,56 @@ public class GM : MonoBehaviour
         
         for (int i = 0; i < 8; i++)
         {
-            GameObject tag = GameObject.FindGameObjectWithTag("stn" + (i+1));
+            GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
             for (int j = 0; j < 7; j++)
             {
                 // Cleared first so only Priket cells show a number after loading.
-                tag.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
+                satir.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
 
                 // A missing or unknown saved tag leaves the cell as the scene had it, apart from
                 // its text.
                 if (PlayerPrefs.GetString("KayitTag" + i + j) == "Priket")
                 {                    
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);                    
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[0];                    
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));                    
-                    tag.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text = PlayerPrefs.GetString("KayitPrikettekiSayi" + i + j);
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);                    
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[0];                    
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));                    
+                    satir.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text = PlayerPrefs.GetString("KayitPrikettekiSayi" + i + j);
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "Tas")
                 {                   
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[1];                   
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[1];                   
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "Satir")
                 {
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[2];
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[2];
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "TopBuyut")
                 {
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[4];
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[4];
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "TopKucult")
                 {
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[5];
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[5];
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "TopKazan")
                 {
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[6];
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[6];
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }
                 else if (PlayerPrefs.GetString("KayitTag" + i + j) == "TopKotu")
                 {
-                    tag.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
-                    tag.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[7];
-                    tag.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
+                    satir.transform.GetChild(j).gameObject.tag = PlayerPrefs.GetString("KayitTag" + i + j);
+                    satir.transform.GetChild(j).gameObject.GetComponent<Renderer>().material = materials[7];
+                    satir.transform.GetChild(j).gameObject.SetActive(bool.Parse(PlayerPrefs.GetString("KayitAktif" + i + j)));
                 }               
             }
         }

@@ -317,7 +317,7 @@ public class GM : MonoBehaviour
         sesButton.Play();
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore((long)PlayerPrefs.GetInt("Skor"), "YOUR_LEADERBOARD_ID", (bool success) =>
+            Social.ReportScore(PlayerPrefs.GetInt("Skor"), "YOUR_LEADERBOARD_ID", (bool success) =>
             {
                 if (success)
                 {
@@ -439,12 +439,7 @@ public class GM : MonoBehaviour
             GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
             for (int j = 0; j < 7; j++)
             {
-                string kayitTag = "KayitTag" + i + j;
-                string tags = satir.transform.GetChild(j).gameObject.tag;
-
-                satir.transform.GetChild(j).gameObject.tag = tags;
-
-                PlayerPrefs.SetString(kayitTag, tags);
+                PlayerPrefs.SetString("KayitTag" + i + j, satir.transform.GetChild(j).gameObject.tag);
                 // Stored as "True" or "False" and read back with bool.Parse in OyunYukle.
                 PlayerPrefs.SetString("KayitAktif" + i + j, satir.transform.GetChild(j).gameObject.activeSelf.ToString());
                 PlayerPrefs.SetString("KayitPrikettekiSayi" + i + j, satir.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text);

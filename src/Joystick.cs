@@ -142,8 +142,7 @@ public class Joystick : MonoBehaviour,IDragHandler, IPointerUpHandler, IPointerD
     void Atis()
     {
         textMeshAtilanTopSayisi.text = "x" + (PlayerPrefs.GetInt("Skor") + 1 - atilanSayisi).ToString();
-        GameObject atisTop;
-        atisTop = Instantiate(topPrefab, new Vector3(atici.transform.position.x, atici.transform.position.y, 0), atici.transform.rotation);
+        GameObject atisTop = Instantiate(topPrefab, new Vector3(atici.transform.position.x, atici.transform.position.y, 0), atici.transform.rotation);
         // Acceleration mode ignores mass. On a 0.02 s step, 1250 adds 25 units/s of speed.
         atisTop.GetComponent<Rigidbody>().AddForce(atisTop.transform.up * atisHizi, ForceMode.Acceleration);
         atici.gameObject.SetActive(true);

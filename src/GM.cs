@@ -331,7 +331,7 @@ public class GM : MonoBehaviour
         }
     }
     /// <summary>
-    /// Covers stn1..stn8 with 7 cells each, fixed here without reading priketSatirSayi.
+    /// Covers stn1..stn8, priketSatirSayi cells each.
     /// </summary>
     void EkleRigidbody()
     {
@@ -339,7 +339,7 @@ public class GM : MonoBehaviour
         {            
             GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
 
-            for (int j = 0; j < 7; j++)
+            for (int j = 0; j < priketSatirSayi; j++)
             {
                 // A missing component compares as false through UnityEngine.Object's bool
                 // conversion.
@@ -437,7 +437,7 @@ public class GM : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
-            for (int j = 0; j < 7; j++)
+            for (int j = 0; j < priketSatirSayi; j++)
             {
                 PlayerPrefs.SetString("KayitTag" + i + j, satir.transform.GetChild(j).gameObject.tag);
                 // Stored as "True" or "False" and read back with bool.Parse in OyunYukle.
@@ -452,7 +452,7 @@ public class GM : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             GameObject satir = GameObject.FindGameObjectWithTag("stn" + (i+1));
-            for (int j = 0; j < 7; j++)
+            for (int j = 0; j < priketSatirSayi; j++)
             {
                 // Cleared first so only Priket cells show a number after loading.
                 satir.transform.GetChild(j).GetChild(0).GetComponent<TextMesh>().text = string.Empty;
